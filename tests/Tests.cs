@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -25,5 +26,19 @@ public class Tests
         blitSceneDepth.SendMessage("OnDisable");
         EffectSettings.DepthBlurEffectOption = 0.5f;
         Assert.Empty(camera.commandBuffers);
+    }
+
+    [Fact]
+    public void FixedSet16EqualityComparesCountAndEverySlot()
+    {
+        var set = new FixedSet16 { Count = 2 };
+        var other = set;
+        Unsafe.Add(ref other.buffer.FixedElementField, 1) = 3;
+        Assert.False(set == other);
+        Assert.True(set != other);
+        Unsafe.Add(ref set.buffer.FixedElementField, 1) = 3;
+        Assert.True(set == other);
+        other.Count = 1;
+        Assert.False(set == other);
     }
 }

@@ -31,6 +31,14 @@ public struct FixedSet16 {
         /// layout Size, so slot i is reached by offsetting i*4 bytes from this field's address.
         /// </summary>
         public int FixedElementField;
+
+        public override unsafe bool Equals(object obj) {
+            if (!(obj is IntBuffer16 other)) return false;
+            IntBuffer16 self = this;
+            int* x = &self.FixedElementField, y = &other.FixedElementField;
+            for (int i = 0; i < Capacity; i++) if (x[i] != y[i]) return false;
+            return true;
+        }
     }
 
 }
