@@ -1,4 +1,4 @@
-// Stands in for the Unity engine, which is not rebuilt here: what the scripts, example and tests call. It draws nothing.
+// Stands in for the Unity engine, which is not rebuilt here: what the scripts, example and tests call.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -62,6 +62,7 @@ namespace UnityEngine.Rendering
         public string name;
         public readonly List<string> commands = new();
         public void Clear() => commands.Clear();
+        public void Release() { }
         public void GetTemporaryRT(int nameID, int width, int height, int depthBuffer, FilterMode filter) => commands.Add($"GetTemporaryRT {nameID} {width} {height} {depthBuffer} {filter}");
         public void SetGlobalFloat(int nameID, float value) => commands.Add($"SetGlobalFloat {nameID} {value}");
         public void SetGlobalTexture(int nameID, object value) => commands.Add($"SetGlobalTexture {nameID} {value}");

@@ -29,6 +29,7 @@ public class BlitSceneDepth : MonoBehaviour
     {
         EffectSettings.onProfileSettingsChanged -= UpdateEffect;
         Remove();
+        cb.Release();
     }
 
     private void UpdateEffect()
