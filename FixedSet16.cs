@@ -16,10 +16,10 @@ public struct FixedSet16 {
 
     //the Equals(object) and GetHashCode() methods on value types cause boxing.
     /// https://stackoverflow.com/a/1713626
-    public static bool operator ==(FixedSet16 x, FixedSet16 y) {return x.Equals((object)y);}
+    public static bool operator ==(FixedSet16 x, FixedSet16 y) {return x.Equals(y);}
 
     //https://stackoverflow.com/a/20588049
-    public static bool operator !=(FixedSet16 x, FixedSet16 y) {return !x.Equals((object) y);}
+    public static bool operator !=(FixedSet16 x, FixedSet16 y) {return !x.Equals(y);}
 
 
     //https://stackoverflow.com/a/51183018
