@@ -23,7 +23,7 @@ public struct FixedSet16 {
 
 
     //https://stackoverflow.com/a/51183018
-    [StructLayout(LayoutKind.Sequential, Size = 16*4)]
+    [StructLayout(LayoutKind.Sequential, Size = Capacity*4)]
     [UnsafeValueType]
     public struct IntBuffer16 {
         /// <summary>
